@@ -14,8 +14,6 @@ using LocalizationManager;
 using PieceManager;
 using ServerSync;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using static ItemManager.PrefabManager;
 
 namespace Armory
@@ -47,7 +45,7 @@ namespace Armory
 
         [UsedImplicitly]
         [AttributeUsage(AttributeTargets.Class | AttributeTargets.Field | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Event, Inherited = true, AllowMultiple = true)]
-        private class ConfigurationManagerAttributes
+        private class ConfigurationManagerAttributes : Attribute
         {
             [UsedImplicitly] public int? Order;
             [UsedImplicitly] public bool? Browsable;
