@@ -1700,9 +1700,12 @@ namespace Armory
             Config.Save();
         }
 
+        // Held by the plug-in: a watcher that nothing references is collected, and its events stop.
+        private FileSystemWatcher _watcher = null!;
+
         private void SetupWatcher()
         {
-            FileSystemWatcher watcher = new(BepInEx.Paths.ConfigPath, ConfigFileName);
+            FileSystemWatcher watcher = _watcher = new(BepInEx.Paths.ConfigPath, ConfigFileName);
             watcher.Changed += ReadConfigValues;
             watcher.Created += ReadConfigValues;
             watcher.Renamed += ReadConfigValues;
