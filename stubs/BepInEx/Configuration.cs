@@ -14,7 +14,7 @@ public class ConfigFile
 {
 	private readonly List<ConfigEntryBase> m_entries = new();
 	private Dictionary<(string section, string key), string> m_fileValues = new();
-	private bool m_reloading;
+	private bool m_reading;
 
 	public ConfigFile(string configPath, bool saveOnInit)
 	{
@@ -41,12 +41,8 @@ public class ConfigFile
 		}
 
 		ConfigEntry<T> entry = new(this, section, key, defaultValue, configDescription ?? new ConfigDescription(""));
-		if (m_fileValues.TryGetValue((section, key), out string value))
-		{
-			entry.SetSerializedValue(value);
-		}
-
 		m_entries.Add(entry);
+		ReadValues(new[] { entry });
 		OnSettingChanged();
 		return entry;
 	}
@@ -54,21 +50,7 @@ public class ConfigFile
 	public void Reload()
 	{
 		m_fileValues = ReadFile();
-		m_reloading = true;
-		try
-		{
-			foreach (ConfigEntryBase entry in m_entries.ToList())
-			{
-				if (m_fileValues.TryGetValue((entry.Section, entry.Key), out string value))
-				{
-					entry.SetSerializedValue(value);
-				}
-			}
-		}
-		finally
-		{
-			m_reloading = false;
-		}
+		ReadValues(m_entries.ToList());
 	}
 
 	public void Save()
@@ -94,9 +76,29 @@ public class ConfigFile
 
 	internal void OnSettingChanged()
 	{
-		if (SaveOnConfigSet && !m_reloading)
+		if (SaveOnConfigSet && !m_reading)
 		{
 			Save();
+		}
+	}
+
+	/// <summary>Gives the entries the values the file holds for them, without saving it again.</summary>
+	private void ReadValues(IEnumerable<ConfigEntryBase> entries)
+	{
+		m_reading = true;
+		try
+		{
+			foreach (ConfigEntryBase entry in entries)
+			{
+				if (m_fileValues.TryGetValue((entry.Section, entry.Key), out string value))
+				{
+					entry.SetSerializedValue(value);
+				}
+			}
+		}
+		finally
+		{
+			m_reading = false;
 		}
 	}
 
