@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine;
 
@@ -46,7 +47,7 @@ public sealed class AssetBundle : Object
 		object target = prefab.GetComponent(type) ?? prefab.AddComponent(type);
 		for (int i = 1; i < path.Length; ++i)
 		{
-			var field = target.GetType().GetField(path[i]) ?? throw new InvalidDataException($"{prefab.name}: no field {assignment[0]}");
+			FieldInfo field = target.GetType().GetField(path[i]) ?? throw new InvalidDataException($"{prefab.name}: no field {assignment[0]}");
 			if (i < path.Length - 1)
 			{
 				target = field.GetValue(target);
