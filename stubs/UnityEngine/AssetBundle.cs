@@ -1,6 +1,6 @@
 // Stand-in for Unity's AssetBundle. It reads this repository's placeholder bundles, plain text, one prefab a line:
 // its name, then its components, each a game type's name, optionally with a serialized field as
-// `Type.field.path=value`. A bare name is an empty prefab.
+// `Type.field.path=value`; a material list is shader names separated by commas. A bare name is an empty prefab.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -43,7 +43,7 @@ public sealed class AssetBundle : Object
 	{
 		string[] assignment = word.Split(new[] { '=' }, 2);
 		string[] path = assignment[0].Split('.');
-		Type type = typeof(AssetBundle).Assembly.GetType(path[0]) ?? throw new InvalidDataException($"{prefab.name}: no component type {path[0]}");
+		Type type = typeof(AssetBundle).Assembly.GetType(path[0]) ?? typeof(AssetBundle).Assembly.GetType($"UnityEngine.{path[0]}") ?? throw new InvalidDataException($"{prefab.name}: no component type {path[0]}");
 		object target = prefab.GetComponent(type) ?? prefab.AddComponent(type);
 		for (int i = 1; i < path.Length; ++i)
 		{
@@ -54,7 +54,7 @@ public sealed class AssetBundle : Object
 			}
 			else
 			{
-				field.SetValue(target, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, assignment[1]) : Convert.ChangeType(assignment[1], field.FieldType, CultureInfo.InvariantCulture));
+				field.SetValue(target, field.FieldType == typeof(Material[]) ? Array.ConvertAll(assignment[1].Split(','), name => new Material(Shader.Find(name))) : field.FieldType.IsEnum ? Enum.Parse(field.FieldType, assignment[1]) : Convert.ChangeType(assignment[1], field.FieldType, CultureInfo.InvariantCulture));
 			}
 		}
 	}

@@ -6,7 +6,7 @@ namespace UnityEngine;
 
 public class Renderer : Component
 {
-	public Material[] sharedMaterials { get; set; } = Array.Empty<Material>();
+	public Material[] sharedMaterials = Array.Empty<Material>();
 }
 
 public class Material : Object

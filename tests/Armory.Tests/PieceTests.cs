@@ -50,12 +50,14 @@ public class PieceTests
 	public void RegisteredPrefabsGetTheCreatureShaderAtTheScenesAwake()
 	{
 		_ = Game.StartLog;
-		Material fenrir = new(Shader.Find("Standard"));
+		foreach (string helmet in new[] { "HelmetFenrir_TW", "HelmetFenrirBM_TW", "HelmetFenrirCarapace_TW", "HelmetFenrirTyranium_TW" })
+		{
+			Assert.Equal("Custom/Creature", Assert.Single(ObjectDB.instance.GetItemPrefab(helmet)!.GetComponent<Renderer>().sharedMaterials).shader.name);
+		}
+
 		Material razorback = new(Shader.Find("Standard"));
-		ObjectDB.instance.GetItemPrefab("HelmetFenrir_TW")!.AddComponent<Renderer>().sharedMaterials = new[] { fenrir };
 		ObjectDB.instance.GetItemPrefab("HelmetRazorback_TW")!.AddComponent<Renderer>().sharedMaterials = new[] { razorback };
 		ZNetScene.instance.Awake();
-		Assert.Equal("Custom/Creature", fenrir.shader.name);
 		Assert.Equal("Standard", razorback.shader.name);
 	}
 
