@@ -34,11 +34,12 @@ public static class MaterialReplacer
 		{
 			foreach (KeyValuePair<GameObject, ShaderType> entry in objectsForShaderReplace)
 			{
+				Shader shader = Shader.Find(ShaderName(entry.Value));
 				foreach (Renderer renderer in entry.Key.GetComponentsInChildren<Renderer>())
 				{
 					foreach (Material material in renderer.sharedMaterials)
 					{
-						material.shader = Shader.Find(ShaderName(entry.Value));
+						material.shader = shader;
 					}
 				}
 			}

@@ -43,7 +43,8 @@ public sealed class AssetBundle : Object
 	{
 		string[] assignment = word.Split(new[] { '=' }, 2);
 		string[] path = assignment[0].Split('.');
-		Type type = typeof(AssetBundle).Assembly.GetType(path[0]) ?? typeof(AssetBundle).Assembly.GetType($"UnityEngine.{path[0]}") ?? throw new InvalidDataException($"{prefab.name}: no component type {path[0]}");
+		Assembly stubs = typeof(AssetBundle).Assembly;
+		Type type = stubs.GetType(path[0]) ?? stubs.GetType($"UnityEngine.{path[0]}") ?? throw new InvalidDataException($"{prefab.name}: no component type {path[0]}");
 		object target = prefab.GetComponent(type) ?? prefab.AddComponent(type);
 		for (int i = 1; i < path.Length; ++i)
 		{
