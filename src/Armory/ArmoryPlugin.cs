@@ -1835,7 +1835,7 @@ namespace Armory
                 {
                     ItemDrop.ItemData? oldItem = Player.m_localPlayer.GetInventory()
                         .GetItem(__instance.m_craftRecipe.m_resources[0].m_resItem.m_itemData.m_shared.m_name,
-                            __instance.m_craftRecipe.m_resources[0].m_resItem.m_itemData.m_quality, false);
+                            -1, false);
                     if (oldItem != null)
                     {
                         List<Jewelcrafting.API.GemInfo> gems = Jewelcrafting.API.GetGems(oldItem);

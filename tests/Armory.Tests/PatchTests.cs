@@ -64,9 +64,10 @@ public class PatchTests
 	}
 
 	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void UpgradingKeepsTheGemsOnlyWithJewelcrafting(bool jewelcrafting)
+	[InlineData(true, 1)]
+	[InlineData(true, 3)]
+	[InlineData(false, 1)]
+	public void UpgradingKeepsTheGemsOnlyWithJewelcrafting(bool jewelcrafting, int quality)
 	{
 		_ = Game.StartLog;
 		PluginInfo gemMod = Chainloader.PluginInfos[JewelcraftingPlugin.GUID];
@@ -79,6 +80,7 @@ public class PatchTests
 		{
 			Player.m_localPlayer = new GameObject("Player").AddComponent<Player>();
 			ItemDrop.ItemData rogue = ObjectDB.instance.GetItemPrefab("HelmetRogue_TW")!.GetComponent<ItemDrop>()!.m_itemData.Clone();
+			rogue.m_quality = quality;
 			API.SetGems(rogue, new List<API.GemInfo> { new("Ruby"), new("Emerald") });
 			Player.m_localPlayer.GetInventory().AddItem(rogue);
 			InventoryGui gui = new GameObject("InventoryGui").AddComponent<InventoryGui>();
