@@ -8,7 +8,7 @@ public class AlternativeArmorMaterialSwap
 {
 	[HarmonyPatch(typeof(Player), nameof(Player.OnSpawned))]
 	[HarmonyPriority(Priority.Last)]
-	private static class ZNetScene_Awake_Patch_AlternativeArmorMaterialSwap
+	private static class Player_OnSpawned_Patch_AlternativeArmorMaterialSwap
 	{
 		public static bool FirstInit;
 
@@ -46,7 +46,7 @@ public class AlternativeArmorMaterialSwap
 		}
 
 		[HarmonyPriority(Priority.Last)]
-		private static void Postfix(ZNetScene __instance)
+		private static void Postfix(Player __instance)
 		{
 			// Runs only on the first spawn of a session.
 			if (FirstInit)

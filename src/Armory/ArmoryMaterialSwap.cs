@@ -7,7 +7,7 @@ public class ArmoryMaterialSwap
 {
 	[HarmonyPatch(typeof(Player), "OnSpawned")]
 	[HarmonyPriority(Priority.Last)]
-	private static class ZNetScene_Awake_Patch_ArmoryMaterialSwap
+	private static class Player_OnSpawned_Patch_ArmoryMaterialSwap
 	{
 		public static bool FirstInit;
 
@@ -18,12 +18,12 @@ public class ArmoryMaterialSwap
 				return;
 			}
 
-			GameObject monsterRecipe = ObjectDB.instance.GetItemPrefab(itemName);
-			if (!monsterRecipe)
+			GameObject itemPrefab = ObjectDB.instance.GetItemPrefab(itemName);
+			if (!itemPrefab)
 			{
 				return;
 			}
-			Recipe recipe = ObjectDB.instance.GetRecipe(monsterRecipe.GetComponent<ItemDrop>().m_itemData);
+			Recipe recipe = ObjectDB.instance.GetRecipe(itemPrefab.GetComponent<ItemDrop>().m_itemData);
 			if (!recipe)
 			{
 				return;
@@ -40,7 +40,7 @@ public class ArmoryMaterialSwap
 		}
 
 		[HarmonyPriority(Priority.Last)]
-		private static void Postfix(ZNetScene __instance)
+		private static void Postfix(Player __instance)
 		{
 			if (FirstInit)
 			{
