@@ -1,6 +1,5 @@
 using HarmonyLib;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace AlternativeArmors;
 
